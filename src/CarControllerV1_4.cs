@@ -149,7 +149,7 @@ public class CarControllerV1_4 : MonoBehaviour {
 				leftArrow.color = vs;
 				
 				isleft = true;
-				// Only the left arrow writes steer, setting -1 on press and 0 on release.
+				// The arrows write steer: -1 or 1 on press, 0 on release.
 				steer = -1.0f;
 				
 			}else if(troll.phase == TouchPhase.Ended && leftArrow.HitTest(troll.position))
@@ -174,6 +174,7 @@ public class CarControllerV1_4 : MonoBehaviour {
 				rightArrow.color = vz;
 				
 				isrightArrow = true;
+				steer = 1.0f;
 				
 			}else if(troll.phase == TouchPhase.Ended && rightArrow.HitTest(troll.position))
 			{
@@ -182,6 +183,7 @@ public class CarControllerV1_4 : MonoBehaviour {
 				rightArrow.color = vz;
 				
 				isrightArrow = false;
+				steer = 0;
 				
 				
 			}

@@ -155,9 +155,9 @@ public class MotorControlStart : MonoBehaviour
         bool backMotor = (wheelDrive == JWheelDrive2.Back) || (wheelDrive == JWheelDrive2.All);
 
 
-        // Index 0 is always the front wheel: it steers and is never motor driven. Index 1 is the
-        // rear wheel, driven only for Back or All.
-        wheels[0] = SetWheelParams(wheelFront, axleFront, maxSteerAngle, false, axleFront.localPosition.y);
+        // Index 0 is always the front wheel: it steers and is driven for Front or All. Index 1 is
+        // the rear wheel, driven for Back or All.
+        wheels[0] = SetWheelParams(wheelFront, axleFront, maxSteerAngle, frontMotor, axleFront.localPosition.y);
         wheels[1] = SetWheelParams(wheelBack, axlelBack, 0f, backMotor, axlelBack.localPosition.y);
 
         foreach (WheelData dat in wheels)
@@ -216,6 +216,7 @@ public class MotorControlStart : MonoBehaviour
 
         if (this.TouchDriveManager != null)
         {
+            steerP = this.TouchDriveManager.GetTouchItem(TouchDriveManagerBase.TouchItemName.SteeringWheel).CurrentFloat;
             if (this.TouchDriveManager.GetTouchItem(TouchDriveManagerBase.TouchItemName.Throttle).IsPressed)
             {
                 if (accelP > 1f)
@@ -299,13 +300,15 @@ public class MotorControlStart : MonoBehaviour
         float steer = 0f;
         float pedal = 0f;
         bool isMoving = true;
+        speed = rigidbody.velocity.magnitude * 3.6f;
         if (active)
         {
-            // Only in this branch does isMoving become false and pedal become 0.1.
+            // Only in this branch do the pedal, the brake flag and the steer follow the touch layout.
             if (checkForActive == null || checkForActive.active)
             {
-                pedal = .1f;
-                isMoving = false;
+                steer = steerP;
+                pedal = accelP;
+                isMoving = brakeP;
             }
         }
         foreach (Light light in brakeLights)
@@ -515,6 +518,7 @@ public class MotorControlStart : MonoBehaviour
             lastParticleUsed++;
             wheel.axle.localPosition = wheelPosition;
         }
+        rigidbody.centerOfMass = shiftCentre;
         // Averages only when more than one wheel is driven. With one driven wheel, its rpm is used
         // as is.
         if (motorizedWheels > 1)
