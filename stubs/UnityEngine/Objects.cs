@@ -79,7 +79,7 @@ namespace UnityEngine
 		public Transform transform { get { return gameObject.transform; } }
 		public AudioSource audio { get { return gameObject.audio; } }
 		public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }
-		public bool active { get { return gameObject.active; } set { gameObject.active = value; } }
+		public bool active { get { return gameObject.active; } }
 
 		public T GetComponent<T>() where T : Component { return gameObject.GetComponent<T>(); }
 		public Component GetComponent(Type type) { return gameObject.GetComponent(type); }
