@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Bike controller: builds two WheelColliders at runtime, drives the rear wheel through a geared
-/// motor with optional automatic shifting, and syncs wheel meshes, lean, brake lights, tyre smoke
+/// Bike controller: builds two WheelColliders at runtime, drives the wheels that wheelDrive names
+/// through a geared motor with optional automatic shifting, and syncs wheel meshes, lean, brake lights, tyre smoke
 /// and engine pitch.
 /// </summary>
 public class MotorControlStart : MonoBehaviour
