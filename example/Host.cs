@@ -31,6 +31,7 @@ public class Host
 
 	// A line such as "touch 1700 120 stationary; key page up; tilt 0.3 0 0; click CONTINUE; rpm 400; speed 20".
 	// Touches, keys and the click last one frame; tilt, rpm and speed (km/h) last until changed.
+	// The n-th touch of a line is finger n.
 	public void Frame(string line)
 	{
 		Input.touchList.Clear();
@@ -50,6 +51,7 @@ public class Host
 					Touch touch = new Touch();
 					touch.position = new Vector2(Number(w[1]), Number(w[2]));
 					touch.phase = Enum.Parse<TouchPhase>(w[3], true);
+					touch.fingerId = Input.touchList.Count;
 					Input.touchList.Add(touch);
 					break;
 				case "key": Input.keysDown.Add(rest); break;

@@ -25,6 +25,8 @@ public class CarControllerV1_4 : MonoBehaviour {
 	public bool isexitgame;
 	public bool iscamerabutton;
 	public bool istimebutton;
+	// The finger that pressed each button; only its lifting or cancelling releases the button.
+	int gasFinger, brakeFinger, leftFinger, rightFinger, resetFinger, exitFinger, cameraFinger, timeFinger;
 
 	public int count;
 	
@@ -97,7 +99,7 @@ public class CarControllerV1_4 : MonoBehaviour {
         foreach (Touch troll in Input.touches)
 		{
 			// A press registers only on a Stationary touch, so a finger that keeps moving sets
-			// nothing. A release counts only when the touch ends over the same button.
+			// nothing. A release counts when the pressing finger ends or is cancelled, wherever it is.
 			if(troll.phase == TouchPhase.Stationary && gasPedal.HitTest(troll.position))
 			{
 				Color vx = gasPedal.color;
@@ -105,9 +107,10 @@ public class CarControllerV1_4 : MonoBehaviour {
 				gasPedal.color = vx;
 				
 				isgasPedal = true;
+				gasFinger = troll.fingerId;
 
 				
-			}else if(troll.phase == TouchPhase.Ended && gasPedal.HitTest(troll.position))
+			}else if(isgasPedal && (troll.phase == TouchPhase.Ended || troll.phase == TouchPhase.Canceled) && troll.fingerId == gasFinger)
 			{
 				Color vx = gasPedal.color;
 				vx.a = 0.2f;
@@ -125,8 +128,9 @@ public class CarControllerV1_4 : MonoBehaviour {
 				brakePedal.color = vy;
 				
 				isbrakePedal = true;
+				brakeFinger = troll.fingerId;
 				
-			}else if(troll.phase == TouchPhase.Ended && brakePedal.HitTest(troll.position))
+			}else if(isbrakePedal && (troll.phase == TouchPhase.Ended || troll.phase == TouchPhase.Canceled) && troll.fingerId == brakeFinger)
 			{
 				Color vy = brakePedal.color;
 				vy.a = 0.2f;
@@ -149,10 +153,11 @@ public class CarControllerV1_4 : MonoBehaviour {
 				leftArrow.color = vs;
 				
 				isleft = true;
+				leftFinger = troll.fingerId;
 				// The arrows write steer: -1 or 1 on press, 0 on release.
 				steer = -1.0f;
 				
-			}else if(troll.phase == TouchPhase.Ended && leftArrow.HitTest(troll.position))
+			}else if(isleft && (troll.phase == TouchPhase.Ended || troll.phase == TouchPhase.Canceled) && troll.fingerId == leftFinger)
 			{
 				Color vs = leftArrow.color;
 				vs.a = 0.2f;
@@ -174,9 +179,10 @@ public class CarControllerV1_4 : MonoBehaviour {
 				rightArrow.color = vz;
 				
 				isrightArrow = true;
+				rightFinger = troll.fingerId;
 				steer = 1.0f;
 				
-			}else if(troll.phase == TouchPhase.Ended && rightArrow.HitTest(troll.position))
+			}else if(isrightArrow && (troll.phase == TouchPhase.Ended || troll.phase == TouchPhase.Canceled) && troll.fingerId == rightFinger)
 			{
 				Color vz = rightArrow.color;
 				vz.a = 0.2f;
@@ -197,10 +203,11 @@ public class CarControllerV1_4 : MonoBehaviour {
 			
 				
 				isresetvehicle = true;
+				resetFinger = troll.fingerId;
 				
 				
 				
-			}else if(troll.phase == TouchPhase.Ended && resetvehicle.HitTest(troll.position))
+			}else if(isresetvehicle && (troll.phase == TouchPhase.Ended || troll.phase == TouchPhase.Canceled) && troll.fingerId == resetFinger)
 			{
 				Color vc = resetvehicle.color;
 				vc.a = 0.2f;
@@ -224,8 +231,9 @@ public class CarControllerV1_4 : MonoBehaviour {
 				
 				
 				isexitgame = true;
+				exitFinger = troll.fingerId;
 				
-			}else if(troll.phase == TouchPhase.Ended && exitgame.HitTest(troll.position))
+			}else if(isexitgame && (troll.phase == TouchPhase.Ended || troll.phase == TouchPhase.Canceled) && troll.fingerId == exitFinger)
 			{
 				Color vb = exitgame.color;
 				vb.a = 0.2f;
@@ -250,10 +258,11 @@ public class CarControllerV1_4 : MonoBehaviour {
 				camerabutton.color = n;
 				
 				iscamerabutton = true;
+				cameraFinger = troll.fingerId;
 			
 				count++;
 				
-			}else if(troll.phase == TouchPhase.Ended && camerabutton.HitTest(troll.position))
+			}else if(iscamerabutton && (troll.phase == TouchPhase.Ended || troll.phase == TouchPhase.Canceled) && troll.fingerId == cameraFinger)
 			{
 				Color n = camerabutton.color;
 				n.a = 0.2f;
@@ -278,8 +287,9 @@ public class CarControllerV1_4 : MonoBehaviour {
 				
 				
 				istimebutton = true;
+				timeFinger = troll.fingerId;
 				
-			}else if(troll.phase == TouchPhase.Ended && timebutton.HitTest(troll.position))
+			}else if(istimebutton && (troll.phase == TouchPhase.Ended || troll.phase == TouchPhase.Canceled) && troll.fingerId == timeFinger)
 			{
 				Color bv = timebutton.color;
 				bv.a = 0.2f;

@@ -205,7 +205,7 @@ public class TouchDriveDemoCarController : MonoBehaviour
 			}
 			else
 			{
-				CarCamera.target.localRotation = new Quaternion(0, 0, 0, 0);
+				CarCamera.target.localRotation = Quaternion.identity;
 			}
 		}
 		

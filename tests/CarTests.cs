@@ -88,6 +88,7 @@ public class CarTests
 		Assert.Equal(2.2f, camera.transform.position.z, 0.001f);
 		host.Frame("");
 		Assert.Equal(0f, camera.transform.eulerAngles.y, 0.01f);
+		Assert.Equal(Quaternion.identity, camera.target.localRotation);
 	}
 
 	[Fact]

@@ -29,6 +29,15 @@ public class HudAndViewTests
 		Assert.False(hud.isgasPedal);
 		Assert.Equal(0.2f, hud.gasPedal.color.a);
 		Assert.Equal(1, hud.count);
+
+		// The pressing finger releases its button wherever it lifts, or when cancelled; another
+		// finger's lifting does not.
+		host.Frame("touch 1350 650 stationary; touch 900 650 stationary");
+		host.Frame("touch 1350 650 stationary; touch 100 100 ended");
+		Assert.True(hud.isgasPedal);
+		Assert.False(hud.isrightArrow);
+		host.Frame("touch 1350 650 canceled");
+		Assert.False(hud.isgasPedal);
 	}
 
 	[Fact]

@@ -108,11 +108,11 @@ namespace UnityEngine
 
 		internal static Quaternion Inverse(Quaternion q) { return new Quaternion(-q.x, -q.y, -q.z, q.w); }
 
-		// A zero quaternion counts as no rotation.
+		// A zero quaternion has no length and stays zero: it is no rotation at all.
 		internal Quaternion Normalised()
 		{
 			float m = (float)Math.Sqrt(x * x + y * y + z * z + w * w);
-			return m == 0 ? identity : new Quaternion(x / m, y / m, z / m, w / m);
+			return m == 0 ? this : new Quaternion(x / m, y / m, z / m, w / m);
 		}
 	}
 
@@ -181,6 +181,7 @@ namespace UnityEngine
 	{
 		public Vector2 position;
 		public TouchPhase phase;
+		public int fingerId;
 	}
 
 	public static class Mathf
