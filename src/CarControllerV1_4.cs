@@ -96,21 +96,21 @@ public class CarControllerV1_4 : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
         this.szazalek = Screen.width / 100;
-        foreach (Touch troll in Input.touches)
+        foreach (Touch touch in Input.touches)
 		{
 			// A press registers only on a Stationary touch, so a finger that keeps moving sets
 			// nothing. A release counts when the pressing finger ends or is cancelled, wherever it is.
-			if(troll.phase == TouchPhase.Stationary && gasPedal.HitTest(troll.position))
+			if(touch.phase == TouchPhase.Stationary && gasPedal.HitTest(touch.position))
 			{
 				Color vx = gasPedal.color;
 				vx.a = 0.5f;
 				gasPedal.color = vx;
 				
 				isgasPedal = true;
-				gasFinger = troll.fingerId;
+				gasFinger = touch.fingerId;
 
 				
-			}else if(isgasPedal && (troll.phase == TouchPhase.Ended || troll.phase == TouchPhase.Canceled) && troll.fingerId == gasFinger)
+			}else if(isgasPedal && (touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Canceled) && touch.fingerId == gasFinger)
 			{
 				Color vx = gasPedal.color;
 				vx.a = 0.2f;
@@ -121,16 +121,16 @@ public class CarControllerV1_4 : MonoBehaviour {
 			}
 			
 			
-			if(troll.phase == TouchPhase.Stationary && brakePedal.HitTest(troll.position))
+			if(touch.phase == TouchPhase.Stationary && brakePedal.HitTest(touch.position))
 			{
 				Color vy = brakePedal.color;
 				vy.a = 0.5f;
 				brakePedal.color = vy;
 				
 				isbrakePedal = true;
-				brakeFinger = troll.fingerId;
+				brakeFinger = touch.fingerId;
 				
-			}else if(isbrakePedal && (troll.phase == TouchPhase.Ended || troll.phase == TouchPhase.Canceled) && troll.fingerId == brakeFinger)
+			}else if(isbrakePedal && (touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Canceled) && touch.fingerId == brakeFinger)
 			{
 				Color vy = brakePedal.color;
 				vy.a = 0.2f;
@@ -146,18 +146,18 @@ public class CarControllerV1_4 : MonoBehaviour {
 			
 			
 			
-			if(troll.phase == TouchPhase.Stationary && leftArrow.HitTest(troll.position))
+			if(touch.phase == TouchPhase.Stationary && leftArrow.HitTest(touch.position))
 			{
 				Color vs = leftArrow.color;
 				vs.a = 0.5f;
 				leftArrow.color = vs;
 				
 				isleft = true;
-				leftFinger = troll.fingerId;
+				leftFinger = touch.fingerId;
 				// The arrows write steer: -1 or 1 on press, 0 on release.
 				steer = -1.0f;
 				
-			}else if(isleft && (troll.phase == TouchPhase.Ended || troll.phase == TouchPhase.Canceled) && troll.fingerId == leftFinger)
+			}else if(isleft && (touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Canceled) && touch.fingerId == leftFinger)
 			{
 				Color vs = leftArrow.color;
 				vs.a = 0.2f;
@@ -172,17 +172,17 @@ public class CarControllerV1_4 : MonoBehaviour {
 			
 			
 			
-			if(troll.phase == TouchPhase.Stationary && rightArrow.HitTest(troll.position))
+			if(touch.phase == TouchPhase.Stationary && rightArrow.HitTest(touch.position))
 			{
 				Color vz = rightArrow.color;
 				vz.a = 0.5f;
 				rightArrow.color = vz;
 				
 				isrightArrow = true;
-				rightFinger = troll.fingerId;
+				rightFinger = touch.fingerId;
 				steer = 1.0f;
 				
-			}else if(isrightArrow && (troll.phase == TouchPhase.Ended || troll.phase == TouchPhase.Canceled) && troll.fingerId == rightFinger)
+			}else if(isrightArrow && (touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Canceled) && touch.fingerId == rightFinger)
 			{
 				Color vz = rightArrow.color;
 				vz.a = 0.2f;
@@ -195,7 +195,7 @@ public class CarControllerV1_4 : MonoBehaviour {
 			}
 			
 			
-			if(troll.phase == TouchPhase.Stationary && resetvehicle.HitTest(troll.position))
+			if(touch.phase == TouchPhase.Stationary && resetvehicle.HitTest(touch.position))
 			{
 				Color vc = resetvehicle.color;
 				vc.a = 0.4f;
@@ -203,11 +203,11 @@ public class CarControllerV1_4 : MonoBehaviour {
 			
 				
 				isresetvehicle = true;
-				resetFinger = troll.fingerId;
+				resetFinger = touch.fingerId;
 				
 				
 				
-			}else if(isresetvehicle && (troll.phase == TouchPhase.Ended || troll.phase == TouchPhase.Canceled) && troll.fingerId == resetFinger)
+			}else if(isresetvehicle && (touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Canceled) && touch.fingerId == resetFinger)
 			{
 				Color vc = resetvehicle.color;
 				vc.a = 0.2f;
@@ -223,7 +223,7 @@ public class CarControllerV1_4 : MonoBehaviour {
 			
 			
 			
-			if(troll.phase == TouchPhase.Stationary && exitgame.HitTest(troll.position))
+			if(touch.phase == TouchPhase.Stationary && exitgame.HitTest(touch.position))
 			{
 				Color vb = exitgame.color;
 				vb.a = 0.4f;
@@ -231,9 +231,9 @@ public class CarControllerV1_4 : MonoBehaviour {
 				
 				
 				isexitgame = true;
-				exitFinger = troll.fingerId;
+				exitFinger = touch.fingerId;
 				
-			}else if(isexitgame && (troll.phase == TouchPhase.Ended || troll.phase == TouchPhase.Canceled) && troll.fingerId == exitFinger)
+			}else if(isexitgame && (touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Canceled) && touch.fingerId == exitFinger)
 			{
 				Color vb = exitgame.color;
 				vb.a = 0.2f;
@@ -251,18 +251,18 @@ public class CarControllerV1_4 : MonoBehaviour {
 			
 			// The camera button reacts on Began, so each tap increments count once instead of once
 			// per held frame.
-			if(troll.phase == TouchPhase.Began && camerabutton.HitTest(troll.position))
+			if(touch.phase == TouchPhase.Began && camerabutton.HitTest(touch.position))
 			{
 				Color n = camerabutton.color;
 				n.a = 0.4f;
 				camerabutton.color = n;
 				
 				iscamerabutton = true;
-				cameraFinger = troll.fingerId;
+				cameraFinger = touch.fingerId;
 			
 				count++;
 				
-			}else if(iscamerabutton && (troll.phase == TouchPhase.Ended || troll.phase == TouchPhase.Canceled) && troll.fingerId == cameraFinger)
+			}else if(iscamerabutton && (touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Canceled) && touch.fingerId == cameraFinger)
 			{
 				Color n = camerabutton.color;
 				n.a = 0.2f;
@@ -277,7 +277,7 @@ public class CarControllerV1_4 : MonoBehaviour {
 			
 			
 			
-			if(troll.phase == TouchPhase.Stationary && timebutton.HitTest(troll.position))
+			if(touch.phase == TouchPhase.Stationary && timebutton.HitTest(touch.position))
 			{
 				Color bv = timebutton.color;
 				bv.a = 0.4f;
@@ -287,9 +287,9 @@ public class CarControllerV1_4 : MonoBehaviour {
 				
 				
 				istimebutton = true;
-				timeFinger = troll.fingerId;
+				timeFinger = touch.fingerId;
 				
-			}else if(istimebutton && (troll.phase == TouchPhase.Ended || troll.phase == TouchPhase.Canceled) && troll.fingerId == timeFinger)
+			}else if(istimebutton && (touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Canceled) && touch.fingerId == timeFinger)
 			{
 				Color bv = timebutton.color;
 				bv.a = 0.2f;
