@@ -299,7 +299,7 @@ public class MotorControlStart : MonoBehaviour
         float dt = Time.fixedDeltaTime;
         float steer = 0f;
         float pedal = 0f;
-        bool isMoving = true;
+        bool isBraking = true;
         speed = rigidbody.velocity.magnitude * 3.6f;
         if (active)
         {
@@ -308,13 +308,13 @@ public class MotorControlStart : MonoBehaviour
             {
                 steer = steerP;
                 pedal = accelP;
-                isMoving = brakeP;
+                isBraking = brakeP;
             }
         }
         foreach (Light light in brakeLights)
         {
             // Eases 10% per step toward full or zero intensity.
-            if (isMoving || pedal < 0f || speed < 1f)
+            if (isBraking || pedal < 0f || speed < 1f)
             {
                 light.intensity = Mathf.Lerp(light.intensity, 8, .1f);
             }
@@ -352,7 +352,7 @@ public class MotorControlStart : MonoBehaviour
             }
             else
             {
-                if ((automatic) && (motorRPM > shiftUpRPM) && (pedal > 0) && !isMoving)
+                if ((automatic) && (motorRPM > shiftUpRPM) && (pedal > 0) && !isBraking)
                 {
                     ShiftUp();
                 }
@@ -391,7 +391,7 @@ public class MotorControlStart : MonoBehaviour
             // Synchronize wheel transforms with wheel colliders.
             if (wheel.motor)
             {
-                if (isMoving && currentGear == 1)
+                if (isBraking && currentGear == 1)
                 {
                     rpm += pedal * idleRPM;
                     if (rpm > 1f)
@@ -409,7 +409,7 @@ public class MotorControlStart : MonoBehaviour
                 }
                 motorizedWheels++;
             }
-            if (!isMoving && pedal >= 0)
+            if (!isBraking && pedal >= 0)
             {
                 if (pedal == 0f)
                 {
@@ -438,9 +438,9 @@ public class MotorControlStart : MonoBehaviour
             }
             else
             {
-                if (pedal < 0 || (isMoving && wheel == wheels[1]))
+                if (pedal < 0 || (isBraking && wheel == wheels[1]))
                 {
-                    if (isMoving && pedal > 0)
+                    if (isBraking && pedal > 0)
                     {
                         brackF = Mathf.Lerp(brackF, 10, pedal * Time.deltaTime);
                     }
@@ -475,9 +475,9 @@ public class MotorControlStart : MonoBehaviour
                     }
                     ParticleEmitter em = Particle[lastParticleUsed].GetComponent<ParticleEmitter>();
                     // Smoke and skid sound need speed above 10 and a forward gear.
-                    if ((isMoving || brackF > 3f || pedal < 0) && (speed > 10) && (currentGear > 0))
+                    if ((isBraking || brackF > 3f || pedal < 0) && (speed > 10) && (currentGear > 0))
                     {
-                        if ((pedal < 0f) || ((isMoving || brackF > 3f) && wheel == wheels[1]))
+                        if ((pedal < 0f) || ((isBraking || brackF > 3f) && wheel == wheels[1]))
                         {
                             if (!Particle[lastParticleUsed].audio.isPlaying)
                             {
@@ -557,14 +557,14 @@ public class MotorControlStart : MonoBehaviour
                 else
                 {
                     float curTorque = col.motorTorque;
-                    if (!isMoving)
+                    if (!isBraking)
                     {
                         // Torque eases 10% per step toward newTorque.
                         col.motorTorque = (curTorque * 0.9f + newTorque * 0.1f);
                     }
                 }
             }
-            if (isMoving)
+            if (isBraking)
             {
                 col.steerAngle = Mathf.Lerp(col.steerAngle, steer * wheel.maxSteer, .1f);
             }
