@@ -423,16 +423,16 @@ public class MotorControlStart : MonoBehaviour
                 {
                     if (speed > 20f)
                     {
-                        brackF = Mathf.Lerp(brackF, 1, .01f);
+                        brakeForce = Mathf.Lerp(brakeForce, 1, .01f);
                     }
                     else
                     {
-                        brackF = Mathf.Lerp(brackF, 3, .01f);
+                        brakeForce = Mathf.Lerp(brakeForce, 3, .01f);
                     }
                 }
                 else
                 {
-                    brackF = Mathf.Lerp(brackF, 0, .01f);
+                    brakeForce = Mathf.Lerp(brakeForce, 0, .01f);
                 }
                 curRotation = wheel.rotation;
             }
@@ -442,11 +442,11 @@ public class MotorControlStart : MonoBehaviour
                 {
                     if (isBraking && pedal > 0)
                     {
-                        brackF = Mathf.Lerp(brackF, 10, pedal * Time.deltaTime);
+                        brakeForce = Mathf.Lerp(brakeForce, 10, pedal * Time.deltaTime);
                     }
                     else
                     {
-                        brackF = Mathf.Lerp(brackF, 5, .2f * Time.deltaTime);
+                        brakeForce = Mathf.Lerp(brakeForce, 5, .2f * Time.deltaTime);
                     }
                     wantedRPM = 0;
                     col.brakeTorque = brakeTorque;
@@ -475,9 +475,9 @@ public class MotorControlStart : MonoBehaviour
                     }
                     ParticleEmitter em = Particle[lastParticleUsed].GetComponent<ParticleEmitter>();
                     // Smoke and skid sound need speed above 10 and a forward gear.
-                    if ((isBraking || brackF > 3f || pedal < 0) && (speed > 10) && (currentGear > 0))
+                    if ((isBraking || brakeForce > 3f || pedal < 0) && (speed > 10) && (currentGear > 0))
                     {
-                        if ((pedal < 0f) || ((isBraking || brackF > 3f) && wheel == wheels[1]))
+                        if ((pedal < 0f) || ((isBraking || brakeForce > 3f) && wheel == wheels[1]))
                         {
                             if (!Particle[lastParticleUsed].audio.isPlaying)
                             {
@@ -590,7 +590,7 @@ public class MotorControlStart : MonoBehaviour
 
     AudioSource audioSource;
 
-    float brackF;
+    float brakeForce;
 
     void OnDrawGizmos()
     {
