@@ -66,7 +66,7 @@ public class TouchDriveDemoCarController : MonoBehaviour
 					// Manual throttle mode: with no throttle touch, brake is always 1, so
 					// releasing throttle brakes the car; reversing is cleared only when neither
 					// pedal is held.
-					if(TouchDriveManager.TouchItems[2].IsPressed)
+					if(TouchDriveManager.GetTouchItem(TouchDriveManager.TouchItemName.Brake).IsPressed)
 					{
 						throttleInput = 0;
 						brakeInput = 1f;
@@ -123,21 +123,22 @@ public class TouchDriveDemoCarController : MonoBehaviour
 			}
 			else
 			{
-				// Only the wheel templates read an analog steer value from item 0; the others use
-				// two buttons, with item 3 winning over item 4 if both are pressed.
+				// Only the wheel templates read an analog steer value from the steering wheel; the
+				// others use two buttons, with steer left winning over steer right if both are
+				// pressed.
 				if(TouchDriveManager.ControlTemplate== TouchDriveManager.eControlTemplate.BrakeWheel_Steer 
 					|| TouchDriveManager.ControlTemplate== TouchDriveManager.eControlTemplate.ThrottleWheel_Steer
 					|| TouchDriveManager.ControlTemplate== TouchDriveManager.eControlTemplate.ThrottleBrakeWheel_Steer)
 				{
-					steerInput = TouchDriveManager.TouchItems[0].CurrentFloat; 
+					steerInput = TouchDriveManager.GetTouchItem(TouchDriveManager.TouchItemName.SteeringWheel).CurrentFloat; 
 				}
 				else
 				{
-					if(TouchDriveManager.TouchItems[3].IsPressed)
+					if(TouchDriveManager.GetTouchItem(TouchDriveManager.TouchItemName.SteerLeft).IsPressed)
 					{
 						steerInput = -1f;
 					}
-					else if(TouchDriveManager.TouchItems[4].IsPressed)
+					else if(TouchDriveManager.GetTouchItem(TouchDriveManager.TouchItemName.SteerRight).IsPressed)
 					{
 						steerInput = 1f;
 					}
@@ -152,14 +153,14 @@ public class TouchDriveDemoCarController : MonoBehaviour
 			{
 				 // Manual shifting acts every frame the button is held, so a long press can step
 				 // through several gears; the bounds keep EngineGear inside GearRatio.
-				 if(TouchDriveManager.TouchItems[5].IsPressed)
+				 if(TouchDriveManager.GetTouchItem(TouchDriveManager.TouchItemName.ShiftUp).IsPressed)
 				{
 					if(BasicCar.EngineGear < (BasicCar.GearRatio.Length - 1))
 					{
 						BasicCar.EngineGear++;
 					}
 				}
-				if( TouchDriveManager.TouchItems[6].IsPressed)
+				if( TouchDriveManager.GetTouchItem(TouchDriveManager.TouchItemName.ShiftDown).IsPressed)
 				{
 					if(BasicCar.EngineGear > 0 )
 					{
@@ -173,17 +174,17 @@ public class TouchDriveDemoCarController : MonoBehaviour
 			// gives 15.
 			BasicCar.ApplySteer((BasicCar.MaxSteer * steerInput));
 			
-			if(TouchDriveManager.TouchItems[9].IsPressed)
+			if(TouchDriveManager.GetTouchItem(TouchDriveManager.TouchItemName.Restart).IsPressed)
 			{
 				Application.LoadLevel(0);
 				
 			}
 			
-			if(TouchDriveManager.TouchItems[7].IsPressed)
+			if(TouchDriveManager.GetTouchItem(TouchDriveManager.TouchItemName.ChangeCamera).IsPressed)
 			{
 				
-				// Each frame item 7 is held flips the camera between the bumper target and the
-				// follow target.
+				// Each frame the camera item is held flips the camera between the bumper target
+				// and the follow target.
 				if(CarCamera.stickToTarget==true)
 				{
 					CarCamera.stickToTarget = false;
@@ -197,10 +198,10 @@ public class TouchDriveDemoCarController : MonoBehaviour
 					CarCamera.target = t;
 				}
 			}
-			if(TouchDriveManager.TouchItems[8].IsPressed)
+			if(TouchDriveManager.GetTouchItem(TouchDriveManager.TouchItemName.LookBack).IsPressed)
 			{
-				// Holding item 8 turns the camera target around; releasing restores it on the next
-				// frame.
+				// Holding the look back item turns the camera target around; releasing restores
+				// it on the next frame.
 				CarCamera.target.localRotation = new Quaternion(0, 180f, 0, 0);
 			}
 			else
@@ -211,7 +212,7 @@ public class TouchDriveDemoCarController : MonoBehaviour
 		
 		// Runs outside the null check above, so a missing TouchDriveManager fails here. Pausing
 		// stops time and touch input; only CONTINUE in the pause window undoes it.
-		if(TouchDriveManager.TouchItems[10].IsPressed && paused==false)
+		if(TouchDriveManager.GetTouchItem(TouchDriveManager.TouchItemName.Pause).IsPressed && paused==false)
 		{
 			Time.timeScale = 0;
 			paused = true;
