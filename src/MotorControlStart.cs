@@ -108,7 +108,7 @@ public class MotorControlStart : MonoBehaviour
         // This collider on the wheel mesh exists only so its radius can be copied. It is destroyed
         // right after.
         wheel.gameObject.AddComponent<WheelCollider>();
-        WheelCollider wheelCollider = wheelColliderGo.AddComponent(typeof(WheelCollider)) as WheelCollider;
+        WheelCollider wheelCollider = wheelColliderGo.AddComponent<WheelCollider>();
         wheelCollider.transform.localScale = wheel.transform.localScale;
         wheelCollider.radius = wheel.transform.GetComponent<WheelCollider>().radius;
         Destroy(wheel.transform.GetComponent<WheelCollider>());
@@ -192,7 +192,7 @@ public class MotorControlStart : MonoBehaviour
             wc.sidewaysFriction = fc;
         }
 
-        audioSource = GetComponent(typeof(AudioSource)) as AudioSource;
+        audioSource = GetComponent<AudioSource>();
 
         if (audioSource == null)
         {

@@ -39,7 +39,7 @@ public class TouchDriveDemoCarController : MonoBehaviour
 		}
 		// Update and OnGUI dereference BasicCar without a null check, so this object needs that
 		// component.
-		BasicCar = (RGK_BasicCar)transform.GetComponent(typeof(RGK_BasicCar));
+		BasicCar = transform.GetComponent<RGK_BasicCar>();
 	}
 	
 	

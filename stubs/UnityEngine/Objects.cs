@@ -55,7 +55,7 @@ namespace UnityEngine
 
 		public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
 
-		public Component AddComponent(Type type)
+		Component AddComponent(Type type)
 		{
 			Component c = (Component)Activator.CreateInstance(type);
 			c.gameObject = this;
@@ -70,7 +70,7 @@ namespace UnityEngine
 		}
 
 		public T GetComponent<T>() where T : Component { return (T)GetComponent(typeof(T)); }
-		public Component GetComponent(Type type) { return components.Find(type.IsInstanceOfType); }
+		Component GetComponent(Type type) { return components.Find(type.IsInstanceOfType); }
 	}
 
 	public class Component : Object
@@ -82,7 +82,6 @@ namespace UnityEngine
 		public bool active { get { return gameObject.active; } }
 
 		public T GetComponent<T>() where T : Component { return gameObject.GetComponent<T>(); }
-		public Component GetComponent(Type type) { return gameObject.GetComponent(type); }
 	}
 
 	public class Behaviour : Component
