@@ -556,11 +556,10 @@ public class MotorControlStart : MonoBehaviour
                 }
                 else
                 {
-                    float curTorque = col.motorTorque;
                     if (!isBraking)
                     {
                         // Torque eases 10% per step toward newTorque.
-                        col.motorTorque = (curTorque * 0.9f + newTorque * 0.1f);
+                        col.motorTorque = col.motorTorque * 0.9f + newTorque * 0.1f;
                     }
                 }
             }
@@ -579,10 +578,9 @@ public class MotorControlStart : MonoBehaviour
         // Audio
         if (audioSource != null)
         {
-            float volume = 1f;
             // Pitch is 1 plus the fraction between idle and shift-up RPM, clamped to 1–10. For
             // example, 1500 RPM with defaults gives 1.5. shiftUpRPM must differ from idleRPM.
-            float pitch = Mathf.Clamp(volume + (((motorRPM - idleRPM) / (shiftUpRPM - idleRPM)) * 1f) * 1f, 1f, 10f);
+            float pitch = Mathf.Clamp(1f + (motorRPM - idleRPM) / (shiftUpRPM - idleRPM), 1f, 10f);
             audioSource.pitch = pitch;
             audioSource.volume = Mathf.MoveTowards(audioSource.volume, 1.0f, .02f);
         }
@@ -599,8 +597,7 @@ public class MotorControlStart : MonoBehaviour
         {
             return;
         }
-        Matrix4x4 temp = Matrix4x4.TRS(transform.position, transform.rotation, transform.lossyScale);
-        Gizmos.matrix = temp;
+        Gizmos.matrix = Matrix4x4.TRS(transform.position, transform.rotation, transform.lossyScale);
         Gizmos.color = new Color(1.0f, 0f, 0f, 0.5f);
         Gizmos.DrawCube(Vector3.zero, new Vector3(0.5f, 1f, 2.5f));
         // Shortcut to set centre of mass position in gizmos.

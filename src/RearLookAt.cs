@@ -7,7 +7,6 @@ public class RearLookAt : MonoBehaviour {
         // The vector points from the target to this object, so the view faces away from it. Both
         // positions are local, so both transforms should share a parent.
         Vector3 targetRelPos = transform.localPosition - target.localPosition;
-        Quaternion lookAtRot = Quaternion.LookRotation(targetRelPos);
-        transform.localRotation = lookAtRot;
+        transform.localRotation = Quaternion.LookRotation(targetRelPos);
 	}
 }

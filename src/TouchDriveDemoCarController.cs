@@ -188,14 +188,12 @@ public class TouchDriveDemoCarController : MonoBehaviour
 				if(CarCamera.stickToTarget==true)
 				{
 					CarCamera.stickToTarget = false;
-					Transform t = transform.FindChild("_CameraTarget");
-					CarCamera.target = t;
+					CarCamera.target = transform.FindChild("_CameraTarget");
 				}
 				else
 				{
 					CarCamera.stickToTarget = true;
-					Transform t = transform.FindChild("_CameraTarget_Bumper");
-					CarCamera.target = t;
+					CarCamera.target = transform.FindChild("_CameraTarget_Bumper");
 				}
 			}
 			if(TouchDriveManager.GetTouchItem(TouchDriveManager.TouchItemName.LookBack).IsPressed)
