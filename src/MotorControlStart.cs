@@ -380,7 +380,7 @@ public class MotorControlStart : MonoBehaviour
         }
         // Exponential smoothing. A steady pedal of 0.1 converges to 550 RPM, and a pedal of 1
         // converges to 5500 RPM.
-        wantedRPM = (5500) * pedal * .1f + wantedRPM * .9f;
+        wantedRPM = 5500 * pedal * .1f + wantedRPM * .9f;
         float rpm = 0;
         int motorizedWheels = 0;
         bool floorContact = false;
@@ -456,7 +456,7 @@ public class MotorControlStart : MonoBehaviour
             // rpm * 360 / 60 is degrees per second. For example, 60 rpm at dt 0.02 turns the wheel
             // 7.2°. Repeat keeps the angle in 0–360.
             wheel.rotation = Mathf.Repeat(wheel.rotation + dt * col.rpm * 360.0f / 60.0f, 360.0f);
-            wheel.transform.localRotation = Quaternion.Euler((wheel.rotation), 0f, 0f);
+            wheel.transform.localRotation = Quaternion.Euler(wheel.rotation, 0f, 0f);
             Vector3 wheelPosition = wheel.axle.localPosition;
             // Position wheel transforms
             WheelHit hit;
@@ -550,7 +550,7 @@ public class MotorControlStart : MonoBehaviour
             if (wheel.motor)
             {
                 // Make sure the wheel drive stays below the desired RPM
-                if ((Mathf.Abs(col.rpm) > Mathf.Abs(wantedRPM)))
+                if (Mathf.Abs(col.rpm) > Mathf.Abs(wantedRPM))
                 {
                     col.motorTorque = 0;
                 }

@@ -172,7 +172,7 @@ public class TouchDriveDemoCarController : MonoBehaviour
 			BasicCar.ApplyDrive(throttleInput, brakeInput, false);
 			// steerInput in -1..1 is scaled to the car's steer angle, e.g. 0.5 with MaxSteer 30
 			// gives 15.
-			BasicCar.ApplySteer((BasicCar.MaxSteer * steerInput));
+			BasicCar.ApplySteer(BasicCar.MaxSteer * steerInput);
 			
 			if(TouchDriveManager.GetTouchItem(TouchDriveManager.TouchItemName.Restart).IsPressed)
 			{
@@ -314,7 +314,7 @@ public class TouchDriveDemoCarController : MonoBehaviour
 								{
 									// The template is re-applied so the flipped positions take
 									// effect at once.
-									TouchDriveManager.FlipPositions = (TouchDriveManager.FlipPositions==false) ? true : false;
+									TouchDriveManager.FlipPositions = !TouchDriveManager.FlipPositions;
 									TouchDriveManager.SwitchTemplate(TouchDriveManager.ControlTemplate);	
 								}
 				GUILayout.EndHorizontal();
