@@ -91,7 +91,7 @@ public class Host
 		return PlayerLoop.Number(f);
 	}
 
-	// One short line an object, with the values that the jobs change.
+	// One short line an object, with the values that the scripts change.
 	public string Report()
 	{
 		RGK_BasicCar car = Scene.Car;
