@@ -60,7 +60,7 @@ public class MotorControlStart : MonoBehaviour
     public Transform axlelBack;
 
     public Transform bikeSteer;
-    private GameObject[] Particle = new GameObject[4];
+    private GameObject[] particles = new GameObject[4];
 
     public Light[] brakeLights;
 
@@ -466,31 +466,31 @@ public class MotorControlStart : MonoBehaviour
                 {
                     // One particle object per wheel index is created lazily and reused. The array
                     // holds 4, but only the first two slots are used.
-                    if (Particle[lastParticleUsed] == null)
+                    if (particles[lastParticleUsed] == null)
                     {
-                        Particle[lastParticleUsed] = Instantiate(brakeParticle, wheel.transform.position, Quaternion.identity) as GameObject;
-                        Particle[lastParticleUsed].name = "WheelParticle";
-                        Particle[lastParticleUsed].transform.parent = transform;
-                        Particle[lastParticleUsed].AddComponent<AudioSource>().clip = brakeSound;
+                        particles[lastParticleUsed] = Instantiate(brakeParticle, wheel.transform.position, Quaternion.identity) as GameObject;
+                        particles[lastParticleUsed].name = "WheelParticle";
+                        particles[lastParticleUsed].transform.parent = transform;
+                        particles[lastParticleUsed].AddComponent<AudioSource>().clip = brakeSound;
                     }
-                    ParticleEmitter em = Particle[lastParticleUsed].GetComponent<ParticleEmitter>();
+                    ParticleEmitter em = particles[lastParticleUsed].GetComponent<ParticleEmitter>();
                     // Smoke and skid sound need speed above 10 and a forward gear.
                     if ((isBraking || brakeForce > 3f || pedal < 0) && (speed > 10) && (currentGear > 0))
                     {
                         if ((pedal < 0f) || ((isBraking || brakeForce > 3f) && wheel == wheels[1]))
                         {
-                            if (!Particle[lastParticleUsed].audio.isPlaying)
+                            if (!particles[lastParticleUsed].audio.isPlaying)
                             {
-                                Particle[lastParticleUsed].audio.Play();
+                                particles[lastParticleUsed].audio.Play();
                             }
                             em.emit = true;
-                            Particle[lastParticleUsed].audio.volume = Mathf.Clamp(speed / 25, 0, 1);
+                            particles[lastParticleUsed].audio.volume = Mathf.Clamp(speed / 25, 0, 1);
                         }
                     }
                     else
                     {
                         em.emit = false;
-                        Particle[lastParticleUsed].audio.volume = Mathf.Lerp(Particle[lastParticleUsed].audio.volume, 0, .1f);
+                        particles[lastParticleUsed].audio.volume = Mathf.Lerp(particles[lastParticleUsed].audio.volume, 0, .1f);
                     }
                 }
                 // lossyScale.x converts the world distance to local units, which assumes uniform
@@ -506,9 +506,9 @@ public class MotorControlStart : MonoBehaviour
             {
                 // Tell particle emitter to stop emitting particles
                 groundHit = false;
-                if (Particle[lastParticleUsed] != null)
+                if (particles[lastParticleUsed] != null)
                 {
-                    ParticleEmitter emitter = Particle[lastParticleUsed].GetComponent<ParticleEmitter>();
+                    ParticleEmitter emitter = particles[lastParticleUsed].GetComponent<ParticleEmitter>();
                     emitter.emit = false;
                 }
                 // With no ground contact, the wheel hangs at full suspension travel below its
